@@ -58,10 +58,10 @@ public class GlobalGameObject : MonoBehaviour
 
 	void Awake ()
 	{
-		// Only the first instance is kept. Destroy(this) removes just this component, so a
-		// duplicate GameObject stays in the scene without it.
+		// Only the first instance is kept. A duplicate is destroyed with its GameObject, so a
+		// lookup by name finds the kept one.
 		if (instance != null) {
-			Destroy (this);
+			Destroy (gameObject);
 		} else {
 			instance = this;
 		}

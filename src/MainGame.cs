@@ -74,7 +74,8 @@ public class MainGame : MonoBehaviour {
 	}
 
 	void Update(){
-		if(Input.GetKeyDown (KeyCode.Escape))
+		// Not once paused: MainGameUIManager.Update also pauses on Escape, in the same frame.
+		if(Input.GetKeyDown (KeyCode.Escape) && Time.timeScale > 0)
 		{
 			GameObject.Find("UIManager").GetComponent<MainGameUIManager>().pauseClicked();
 		}

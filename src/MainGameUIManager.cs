@@ -53,7 +53,7 @@ public class MainGameUIManager : MonoBehaviour {
 	}
 
 	void Update(){
-		if(Input.GetKeyDown (KeyCode.Escape))
+		if(Input.GetKeyDown (KeyCode.Escape) && Time.timeScale > 0)
 		{
 			pauseClicked ();
 		}

@@ -9,7 +9,7 @@ public class MusicManager : MonoBehaviour {
 	void Awake()
 	{
 		if (instance != null) {
-			Destroy (this);
+			Destroy (gameObject);
 			return;
 		}
 
@@ -25,8 +25,13 @@ public class MusicManager : MonoBehaviour {
 	public AudioClip[] songs;
 
 	void Update () {
-		if (!GetComponent<AudioSource> ().isPlaying) {
-			// Wraps the index back into range. songs must not be empty, because % 0 throws.
+		// Not while paused, when the source is disabled and cannot play.
+		if (GetComponent<AudioSource> ().enabled && !GetComponent<AudioSource> ().isPlaying) {
+			// Moves on once a song has played, and wraps the index back into range. songs must
+			// not be empty, because % 0 throws.
+			if (GetComponent<AudioSource> ().clip != null) {
+				currentSong = currentSong + 1;
+			}
 			currentSong = (currentSong % songs.Length);
 			GetComponent<AudioSource> ().clip = songs[currentSong];
 			GetComponent<AudioSource> ().Play ();

@@ -12,7 +12,7 @@ public class SoundManager : MonoBehaviour {
 	void Awake()
 	{
 		if (instance != null) {
-			Destroy (this);
+			Destroy (gameObject);
 			return;
 		}
 

@@ -304,6 +304,10 @@ public class GameTests : IDisposable
 		Assert.Equal (0, Engine.scene);
 		Assert.True (music.isPlaying);
 		Assert.Single (UnityEngine.Object.FindObjectsOfType<MusicManager> ());
+		// The menu's own copies go whole, so a lookup by name can only find the kept ones.
+		foreach (string kept in new[] { "GlobalGameObject", "MusicManager", "SoundManager" }) {
+			Assert.Single (UnityEngine.Object.FindObjectsOfType<GameObject> (), o => o.name == kept);
+		}
 	}
 
 	[Fact]
