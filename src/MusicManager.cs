@@ -47,12 +47,12 @@ public class MusicManager : MonoBehaviour {
 
 	public void pauseMusic()
 	{
-		(gameObject.GetComponent<AudioSource> () as AudioSource).enabled = false;
+		gameObject.GetComponent<AudioSource> ().enabled = false;
 	}
 
 	public void resumeMusic()
 	{
-		(gameObject.GetComponent<AudioSource> () as AudioSource).enabled = true;
+		gameObject.GetComponent<AudioSource> ().enabled = true;
 	}
 
 	public int currentSong;
