@@ -9,9 +9,9 @@ public class Loading : MonoBehaviour
 		void Start ()
 		{
 				GameObject.Find ("GlobalGameObject").GetComponent<GlobalGameObject> ().showInterstitialAd ();
-				// The float overload returns values in [1, 9), usually not whole numbers, so the
-				// equality checks against 1 to 8 rarely match and the text often stays unchanged.
-				float i = UnityEngine.Random.Range (1, 9);
+				// The int overload excludes its upper bound, so it gives 1 to 8 and a tip is always
+				// shown.
+				int i = UnityEngine.Random.Range (1, 9);
 				if (i == 1) {
 						messageText.text = "DRIVING IS BETTER THAN WALKING, BECAUSE HITTING IS BETTER THAN BEING HIT";
 				} else if (i == 2) {
